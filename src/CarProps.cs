@@ -80,7 +80,7 @@ public class CarProps : MonoBehaviour {
 			defaultPropNum += weaponNumExt;
 
 			SetDefaultProp ();
-			GameManager.instance.gameWin.SetPropType(currentProp,numberOfProp);
+			GameManager.instance.gameWin.SetPropIcon(currentProp);
 		}
 	}
 
@@ -93,7 +93,7 @@ public class CarProps : MonoBehaviour {
 		if(isDefaultInCD){
 			numberOfProp = 0;
 			if(isUserControl){
-				GameManager.instance.gameWin.StartCD(endTime,propCD);
+				GameManager.instance.gameWin.StartPropCD(propCD,endTime);
 			}
 		}else{
 			numberOfProp = defaultPropNum;
@@ -126,7 +126,7 @@ public class CarProps : MonoBehaviour {
 			}
 			currentProp = prop;
 			if(isUserControl){
-				GameManager.instance.gameWin.SetPropType(currentProp,numberOfProp);
+				GameManager.instance.gameWin.SetPropIcon(currentProp);
 			}
 			break;
 		}
@@ -178,7 +178,7 @@ public class CarProps : MonoBehaviour {
 
 	/// <summary>
 	/// When charges hit zero, a picked-up weapon drops back to the default, and an empty default
-	/// starts its cooldown. This always returns false.
+	/// starts its cooldown. Returns true when the weapon was used.
 	/// </summary>
 	public bool UseCurrentProp(){
 		if(!CanUseProp()){
@@ -194,9 +194,9 @@ public class CarProps : MonoBehaviour {
 			}
 		}
 		if(isUserControl){
-			GameManager.instance.gameWin.SetPropType(currentProp,numberOfProp);
+			GameManager.instance.gameWin.SetPropIcon(currentProp);
 		}
-		return false;
+		return true;
 	}
 
 	/// <summary>
@@ -207,12 +207,12 @@ public class CarProps : MonoBehaviour {
 		if(isDefaultInCD) yield break;
 		isDefaultInCD = true;
 		endTime = Time.time + propCD;
-		if(isUserControl) GameManager.instance.gameWin.StartCD(endTime,propCD);
+		if(isUserControl) GameManager.instance.gameWin.StartPropCD(propCD,endTime);
 		while(Time.time<endTime) yield return null;
 		isDefaultInCD = false;
 		if(isUsingDefault){
 			numberOfProp = defaultPropNum;
-			if(isUserControl) GameManager.instance.gameWin.DisableCD();
+			if(isUserControl) GameManager.instance.gameWin.EndPropCD();
 		}
 	}
 
@@ -385,9 +385,8 @@ public class CarProps : MonoBehaviour {
 			if(rivalCars[i]==null || rivalCars[i].isDead) continue;
 			float sqrD = (rivalCars[i].mTransform.position - pos).sqrMagnitude;
 			if(sqrD < 900f){
-				// sqrD/30f*30f equals sqrD, so the ratio is the squared distance; any ratio of 0.9
-				// or more gives the maximum 0.5 second delay.
-				float interval = GetWaveDelayTime(sqrD/30f*30f);
+				// The ratio is the squared distance over the squared 30-unit range.
+				float interval = GetWaveDelayTime(sqrD/(30f*30f));
 				StartCoroutine(UseWaveDelay(interval , rivalCars[i].carProps));
 			}
 		}
@@ -548,8 +547,8 @@ public class CarProps : MonoBehaviour {
 			if(controller.isPlayerCar) GameManager.instance.gameWin.ShowTimeStop(true);
 			isTimeStoping = true;
 		}
-		// Restarted on every hit; the by-name start lets a later hit extend it only if stopped
-		// elsewhere, so overlapping hits can each end the freeze.
+		// Restarted on every hit, so a later hit extends the freeze.
+		StopCoroutine("TimeStopSeq");
 		StartCoroutine("TimeStopSeq");
 	}
 	private void StopTimeStoping(){

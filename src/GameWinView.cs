@@ -83,8 +83,8 @@ public class GameWinView : WindowView {
 	}
 
 	/// <summary>
-	/// Scores above 99 show as 99. Sprite 0 holds the ones digit and sprite 1 the tens digit; a
-	/// one-digit score never hides sprite 1, so a tens digit shown earlier stays visible.
+	/// Scores above 99 show as 99. Sprite 0 holds the ones digit and sprite 1 the tens digit,
+	/// hidden for a one-digit score.
 	/// </summary>
 	public void ShowRedNum(int num)
 	{
@@ -105,6 +105,7 @@ public class GameWinView : WindowView {
 		}else
 		{
 			redNumSprites[0].spriteName=redNumSpriteName[num];
+			redNumSprites[1].enabled=false;
 		}
 	}
 
@@ -168,6 +169,16 @@ public class GameWinView : WindowView {
 		propCD.enabled = false;
 	}
 
+	public void ShowIce(bool show)
+	{
+		iceTexture.enabled = show;
+	}
+
+	public void ShowTimeStop(bool show)
+	{
+		timeStopTexture.enabled = show;
+	}
+
 	public void ShowBlueNum(int num)
 	{
 		if(num > 99)
@@ -187,6 +198,7 @@ public class GameWinView : WindowView {
 		}else
 		{
 			blueNumSprites[0].spriteName=blueNumSpriteName[num];
+			blueNumSprites[1].enabled=false;
 		}
 	}
 

@@ -12,6 +12,7 @@ public class JoysticCarController : CarBase {
 	void Start(){ 
 		mainCam = Camera.mainCamera.transform;
 		session = GameManager.instance.gameSession;
+		joystic = GameManager.instance.gameWin.joystic;
 	}
 	
 	protected override void DoUpdate () {

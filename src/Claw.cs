@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Claw : SimpleMissile {
+	void Awake(){
+		attackType = PropType.Claw;
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GameDataManager : MonoBehaviour {
+	public PlayerData playerData = new PlayerData();
+}

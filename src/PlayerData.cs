@@ -1,0 +1,4 @@
+public class PlayerData {
+	public int orID;
+	public int weaponID;
+}

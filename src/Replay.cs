@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Replay : MonoBehaviour {
+	public bool isReplay;
+}

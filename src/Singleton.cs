@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// The scene's T if there is one, else a new object holding a T.
+/// </summary>
+public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
+	private static T instance;
+
+	public static T Instance {
+		get {
+			if(instance == null) instance = FindObjectOfType<T>();
+			if(instance == null) instance = new GameObject(typeof(T).Name).AddComponent<T>();
+			return instance;
+		}
+	}
+}

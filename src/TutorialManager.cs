@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The tutorial's move steps: pushing the stick, then driving to the marker, which ends it.
+/// </summary>
+public class TutorialManager : MonoBehaviour {
+	public static bool isInTut;
+
+	public bool isJoysticDone;
+	public bool isMoveDone;
+
+	public void FinishedMoveJoystic(){
+		if(isJoysticDone) return;
+		isJoysticDone = true;
+		Debug.Log("tutorial: stick step done");
+	}
+
+	public void FinishedMove(){
+		if(isMoveDone) return;
+		isMoveDone = true;
+		isInTut = false;
+		Debug.Log("tutorial: move step done, tutorial over");
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WindowView : MonoBehaviour {
+	public virtual void Show(){
+		gameObject.SetActiveRecursively(true);
+	}
+}
