@@ -12,13 +12,11 @@ public class TutorialManager : MonoBehaviour {
 	public void FinishedMoveJoystic(){
 		if(isJoysticDone) return;
 		isJoysticDone = true;
-		Debug.Log("tutorial: stick step done");
 	}
 
 	public void FinishedMove(){
 		if(isMoveDone) return;
 		isMoveDone = true;
 		isInTut = false;
-		Debug.Log("tutorial: move step done, tutorial over");
 	}
 }
