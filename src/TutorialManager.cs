@@ -10,12 +10,10 @@ public class TutorialManager : MonoBehaviour {
 	public bool isMoveDone;
 
 	public void FinishedMoveJoystic(){
-		if(isJoysticDone) return;
 		isJoysticDone = true;
 	}
 
 	public void FinishedMove(){
-		if(isMoveDone) return;
 		isMoveDone = true;
 		isInTut = false;
 	}
