@@ -14,8 +14,8 @@ public class CarTrigger : MonoBehaviour {
 		if(Singleton<Replay>.Instance.isReplay) return;
 
 		CarBase other = c.attachedRigidbody.GetComponent<CarBase>();
-		// Only hits between different teams count.
-		if(other.teamColor==mController.teamColor) return;
+		// Only hits on a car of another team count.
+		if(other==null || other.teamColor==mController.teamColor) return;
 		if(mController.isPlayerCar || other.isPlayerCar){
 			Transform temp = PoolManager.Pools ["Particle"].Spawn ("zhuangqiutexiao", transform.position);
 			temp.parent = transform;

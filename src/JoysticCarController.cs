@@ -43,10 +43,10 @@ public class JoysticCarController : CarBase {
 	void CamDir(){
 		Vector3 fwd = mainCam.forward;
 		fwd.y = 0;
-		// Turns the camera's flat forward by the stick angle, then expresses it in car space so
-		// CarDir can steer by it.
+		// Turns the camera's flat forward by the stick angle and scales it to the stick length,
+		// then expresses it in car space so CarDir can steer by it.
 		Quaternion q = Quaternion.LookRotation(new Vector3(pos.x , 0 , pos.y));
-		Vector3 carFwdTarget = q * fwd;
+		Vector3 carFwdTarget = q * fwd.normalized * throttleInput;
 		carFwdTarget = mTransform.InverseTransformDirection(carFwdTarget);
 		pos.x = carFwdTarget.x;
 		pos.y = carFwdTarget.z;

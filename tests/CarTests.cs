@@ -14,6 +14,9 @@ public class CarTests {
 		Assert.Equal(2000, mate.carHealth.health);
 		Scene.Body(car).SendMessage("OnTriggerEnter", Scene.Body(rival));
 		Assert.Equal(1500, rival.carHealth.health);
+		GameObject ball = new GameObject("ball");
+		ball.AddComponent<Rigidbody>();
+		Scene.Body(car).SendMessage("OnTriggerEnter", ball.AddComponent<Collider>());
 		Singleton<Replay>.Instance.isReplay = true;
 		Scene.Body(car).SendMessage("OnTriggerEnter", Scene.Body(rival));
 		Assert.Equal(1500, rival.carHealth.health);
@@ -48,7 +51,12 @@ public class CarTests {
 		CarBase car = Scene.Car(TeamColor.Red, 0, true, true);
 		CarBase other = Scene.Car(TeamColor.Blue, 0);
 		other.transform.position = new Vector3(2, 0, 0);
+		Camera.mainCamera.transform.eulerAngles = new Vector3(30, 0, 0);
 		Host.Step(0.02f);
+		Scene.Hud.joystic.SendMessage("OnDrag", new Vector2(10, 10));
+		Host.Step(0.02f);
+		Assert.Equal(0.71f, car.GetComponent<RGKCar_Engine>().steerInput, 2);
+		Scene.Hud.joystic.SendMessage("OnPress", false);
 		Scene.Hud.joystic.SendMessage("OnDrag", new Vector2(0, 300));
 		Assert.Equal(1, Scene.Hud.joystic.position.y);
 		Scene.Run(1);
