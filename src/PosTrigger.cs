@@ -6,7 +6,6 @@ public class PosTrigger : MonoBehaviour {
 		// Fires once, since it deactivates its parent before telling the tutorial the move is
 		// done.
 		if(this.gameObject.active == false) return;
-		Rigidbody target = other.attachedRigidbody;
 		transform.parent.gameObject.SetActiveRecursively(false);
 		Singleton<TutorialManager>.Instance.FinishedMove();			
 	}
