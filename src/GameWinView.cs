@@ -273,7 +273,7 @@ public class GameWinView : WindowView {
 			si = uiStateSprite2;
 		}
 
-		si.spriteName = uiStateSpriteName[(int)e];
+		si.spriteName = uiStateSpriteName[idx];
 
 		GameTools.AdjustSprite(si,800);
 		// Tweens are rewound before playing so a repeated banner animates from the start again.
